@@ -1,0 +1,4 @@
+public enum ETweenType
+{
+    elemet_win
+}
