@@ -29,11 +29,11 @@ public class Player
     {
         return level;
     }
-    // the level grows with the coins bet; a new level opens more lines, and all of them are bet
+    // the level grows with the coins bet, each level wanting more than the last; a new level opens more lines, and all of them are bet
     public void update_experience(float bet)
     {
         experience += bet;
-        int new_level = 1 + (int)(experience / GameData.level_experience);
+        int new_level = 1 + (int)System.Math.Sqrt(experience / GameData.level_experience);
         if (new_level > level)
         {
             level = new_level;
