@@ -74,11 +74,8 @@ public class Program
         bonus.BonusPanel.gameObject.AddComponent<BoxCollider>().enabled = false;
         Label("bonus_panel_label", bonus.BonusPanel.gameObject, "");
         bonus.startPos = new GameObject("coins_start").transform;
-        bonus.startPos.localPosition = new Vector3(-300f, 200f);
         bonus.wheelPos = new GameObject("coins_wheel").transform;
-        bonus.wheelPos.localPosition = new Vector3(300f, 200f);
         bonus.endPos = new GameObject("coins_end").transform;
-        bonus.endPos.localPosition = new Vector3(-300f, 300f);
         bonus.lightsMaterials = new Material[3];
         bonus.lights = new UITexture[3];
         for (int i = 0; i < 3; i++)
