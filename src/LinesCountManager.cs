@@ -19,6 +19,10 @@ public class LinesCountManager : MonoBehaviour
     void SetLinesCountContent()
     {
         int maxlines = GameData.max_lines(World.player.get_level());
+        if (player_level < World.player.get_level())
+        {
+            World.player.set_last_bet_lines(maxlines);
+        }
         int lastlines = World.player.get_last_bet_lines();
         if (labelLinesCount != null)
         {

@@ -46,7 +46,10 @@ public class SpinButtonManager : MonoBehaviour
         else
         {
             pressBegin = 0;
-			SendSpin();
+            if (isPressed)
+            {
+                SendSpin();
+            }
         }
         isPressed = pressed;
     }

@@ -105,7 +105,12 @@ public class SlotScreenTests : IDisposable
         Spin(top, noWin, bottom);
         Spin(top, noWin, bottom);
         Assert.Equal(2, World.player.get_level());
-        Assert.Contains("lines_label: 4/4", Run("wait 0.1"));
+        Assert.Matches("lines_label: 4/4(.|\n)*, lines 4,", Run("wait 0.1"));
+
+        Run("click lines_min");
+        Dispose();
+        Program.Build();
+        Assert.Matches("lines_label: 4/4(.|\n)*, lines 4,", Run("wait 0.1"));
     }
 
     [Fact]
@@ -147,7 +152,8 @@ public class SlotScreenTests : IDisposable
 
         Run("wait 3");
         Assert.Equal(980f, Coins());
-        Assert.Contains("autospin_auto: AUTO (hidden)", Run("click autospin"));
+        Assert.Contains("autospin_auto: AUTO (hidden)", Run("hold autospin 3"));
+        Assert.Contains("spin_label: SPIN!", Run("wait 0.6"));
         Run("wait 3");
         float coins = Coins();
         Run("wait 3");
