@@ -29,7 +29,7 @@ public class Player
     {
         return level;
     }
-    // the level grows with the coins bet, each level wanting more than the last; a new level opens more lines
+    // the level grows with the coins bet, each level wanting more than the last; a new level opens more lines, and all of them are bet
     public void update_experience(float bet)
     {
         experience += bet;
@@ -37,6 +37,7 @@ public class Player
         if (new_level > level)
         {
             level = new_level;
+            last_bet_lines = GameData.max_lines(level);
             if (onLevelUpdated != null)
             {
                 onLevelUpdated(level);
