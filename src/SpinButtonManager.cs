@@ -55,7 +55,7 @@ public class SpinButtonManager : MonoBehaviour
     }
 	void Update()
 	{
-        if (pressBegin != 0 && isPressed && Time.time - pressBegin > this.pressedTime && isPressed)
+        if (pressBegin != 0 && isPressed && Time.time - pressBegin > pressedTime)
         {
             UISlotController.instance.SetAutoSpinMode(true);
             SendSpin();

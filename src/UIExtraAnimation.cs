@@ -39,7 +39,7 @@ public class UIExtraAnimation : MonoBehaviour
         }
 
         // can run extra animation if bonus count more or equal to 2
-        canAnimate = ((marksCount >= 2));
+        canAnimate = marksCount >= 2;
 		if(canAnimate)
 		{
 			marksOnBarabans.Sort();
