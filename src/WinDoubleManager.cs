@@ -96,8 +96,7 @@ public class WinDoubleManager : UISprite {
     }
     void start_blink_color()
     {
-        int curr_random = Random.Range(0, 2);
-        blink_value = (curr_random == 1) ? true : false;        
+        blink_value = Random.Range(0, 2) == 1;
         set_double_color();
     }
 
@@ -124,8 +123,7 @@ public class WinDoubleManager : UISprite {
     {
         clk++;
         stop();
-        int curr_random = Random.Range(0, 100);
-        win = (curr_random < 50) ? true : false;
+        win = Random.Range(0, 100) < 50;
         blink_value = win;
         set_double_color();
 
@@ -134,8 +132,7 @@ public class WinDoubleManager : UISprite {
 
     void calc_result()
     {
-        bool win = (label_win_coins.effectColor == win_color) ? true : false;
-        if (win)
+        if (label_win_coins.effectColor == win_color)
         {
             sart_won();
         }
