@@ -96,7 +96,7 @@ public class BonusByTimerButton : MonoBehaviour
         _collider.enabled = false;
 		coinsParticles.SetActive(true);
 		
-		TweenPosition tp = TweenPosition.Begin(coinsParticles, 1f, new Vector3(0f, 0f));
+		TweenPosition tp = TweenPosition.Begin(coinsParticles, 1f, Vector3.zero);
 		tp.delay = .8f;
 		tp.eventReceiver = gameObject;
 		tp.callWhenFinished = "showPanel";
