@@ -8,14 +8,14 @@ public class UIFreeSpinManager : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        Player.onFreeSpinCountChanged += OnFreeSpinsCountChaged;
+        Player.onFreeSpinCountChanged += OnFreeSpinsCountChanged;
     }
     void Start()
     {
-        OnFreeSpinsCountChaged(World.player.get_free_spins_count());
+        OnFreeSpinsCountChanged(World.player.get_free_spins_count());
     }
 
-    void OnFreeSpinsCountChaged(int count)
+    void OnFreeSpinsCountChanged(int count)
     {
         Show(count > 0);
         labelFreeSpins.text = "FREE SPINS \nX" + count.ToString();
@@ -27,6 +27,6 @@ public class UIFreeSpinManager : MonoBehaviour
     }
     void OnDestroy()
     {
-        Player.onFreeSpinCountChanged -= OnFreeSpinsCountChaged;
+        Player.onFreeSpinCountChanged -= OnFreeSpinsCountChanged;
     }
 }

@@ -6,7 +6,7 @@ public class WinDoubleManager : UISprite {
     TweenValue tween_value;
     TweenColor tween_color;
     ParticleSystem ps;
-    int clk = 0;
+    int clicks = 0;
     bool game = false;
     bool game_over = false;
     float time = 0f;
@@ -76,7 +76,7 @@ public class WinDoubleManager : UISprite {
     {
         game_over = false;
         prev_sum = win_sum = _win_sum;
-        clk = 0;
+        clicks = 0;
         if (tween_color != null)
         {
             Destroy(tween_color);
@@ -121,7 +121,7 @@ public class WinDoubleManager : UISprite {
 
     void OnClick()
     {
-        clk++;
+        clicks++;
         stop();
         win = Random.Range(0, 100) < 50;
         blink_value = win;
@@ -134,11 +134,11 @@ public class WinDoubleManager : UISprite {
     {
         if (label_win_coins.effectColor == win_color)
         {
-            sart_won();
+            start_won();
         }
         else
         {
-            sart_loose();
+            start_loose();
         }
     }
 
@@ -147,7 +147,7 @@ public class WinDoubleManager : UISprite {
         label_win_coins.effectColor = blink_value ? win_color : loose_color;
     }
 
-    void sart_won()
+    void start_won()
     {
         win_sum *= 2;
         World.player.update_monets(win_sum - prev_sum);
@@ -156,7 +156,7 @@ public class WinDoubleManager : UISprite {
         SoundManager.PlayFX("double_win");
     }
 
-    void sart_loose()
+    void start_loose()
     {
         game_over = true;
 		win_sum = 0f;
@@ -187,7 +187,7 @@ public class WinDoubleManager : UISprite {
     
     void on_end_set_win_text()
     {
-        if (blink_value && clk <= 3)
+        if (blink_value && clicks <= 3)
         {
             if (!game_over)
             {
@@ -216,7 +216,7 @@ public class WinDoubleManager : UISprite {
 		
         stop();
         label_win_coins.effectColor = default_color;
-        clk = 0;
+        clicks = 0;
     }
 
     public void reset()
@@ -228,7 +228,7 @@ public class WinDoubleManager : UISprite {
 		
         stop();
         tween_color = TweenColor.Begin(label_win_coins.gameObject, 0.5f, default_color, true);
-        clk = 0;
+        clicks = 0;
     }
 
     void OnDestroy()
